@@ -1,0 +1,59 @@
+using UnityEngine;
+using System.IO;
+
+public partial class SaveGameData : MonoBehaviour
+{
+    public void SavaFile()
+    {
+        // The second argument true opens the file for appending, so each call adds one more line
+        // of FileName and keeps what was written before.
+        StreamWriter _sw1 = new StreamWriter(filePath, true);
+
+        _sw1.WriteLine(FileName);
+       
+        _sw1.Close();
+    }
+    public void LoadFile()
+    {
+        StreamReader _sr1 = new StreamReader(filePath);
+
+        Debug.Log(_sr1.ReadToEnd());
+
+        _sr1.Close();
+
+    }
+    public void SavaFileTwo()
+    {
+        System.IO.File.WriteAllText(@Application.dataPath, "This is text that goes into the text file");
+
+    }
+    public void SaveDataThree()
+    {
+        MySaveGame _newSaveGame = new MySaveGame();
+
+        _newSaveGame.playerName = "Sample Player";
+        _newSaveGame.HighScore = 1000000;
+        _newSaveGame.secret = Random.Range(0, 1000).ToString();
+
+        // The same key "MySaveGame" is used to save, load and delete, so these three methods must
+        // change together.
+        SaveGameSystem.SaveGame(_newSaveGame, "MySaveGame");
+        
+    }
+
+    public void LoadDataThree()
+    {
+        // The "as" cast gives null when the stored object is not a MySaveGame.
+        MySaveGame _loadedGame = SaveGameSystem.LoadGame("MySaveGame") as MySaveGame;
+
+
+        Debug.Log(_loadedGame.playerName);
+        Debug.Log(_loadedGame.HighScore);
+        Debug.Log(_loadedGame.secret);
+    }
+
+    public void DeleteDataThree()
+    {
+        SaveGameSystem.DeleteSaveGame("MySaveGame");
+    }
+}
