@@ -9,6 +9,11 @@ using EVP;
 [RequireComponent(typeof(NavMeshAgent))]
 public partial class AIBehave : MonoBehaviour
 {
+    [Header("Destination")]
+    public Transform Target;
+
+    private NavMeshAgent agent;
+
     void Start()
     {
         agent = GetComponent<NavMeshAgent>();

@@ -1,6 +1,10 @@
 using UnityEngine;
 
 public partial class AISharedMat : MonoBehaviour {
+    [Header("Shared Material")]
+    public Material ThisMat;
+    public SkinnedMeshRenderer ThisSkin;
+    public MeshRenderer ThisMesh;
 
     void OnValidate()
     {

@@ -3,6 +3,38 @@ using EVP;
 
 public partial class EdysTargetAI : MonoBehaviour
 {
+    [Header("Vehicle")]
+    public VehicleController m_vehicle;
+    public VehicleCameraController cameraController;
+
+    [Header("Target")]
+    public bool UtilityOn;
+    public bool TargetFollow;
+    public GameObject Target;
+
+    [Header("Turn Sensors")]
+    public bool TriggerUse;
+    public TurnTrigger RightTurn;
+    public TurnTrigger LeftTurn;
+    public TurnTrigger BrakeMidTurn;
+    public TurnTrigger RightINTurn;
+    public TurnTrigger LeftINTurn;
+
+    [Header("Speed And Brake Zone")]
+    public float maxSpeed;
+    public float brakeZoneLimit;
+    public string tagName;
+
+    private bool tightTurn;
+    private bool tightTurn1;
+    private bool BrakeTurn;
+    private bool sideTurn;
+    private bool sideTurn1;
+    private bool BrakeZone;
+    private string CarSpeed;
+    private EdysTargetAI otherAI;
+    private Vector3 otherCarLocalDelta;
+    private float otherCarAngle;
 
     VehicleController vehicleControl;
     Rigidbody rb;

@@ -6,6 +6,11 @@ using UnityEngine;
 
 public partial class FrameRateCounter: MonoBehaviour
 {
+    private float deltaTime;
+    private float MiliSec;
+    private float fps;
+    private string FrameText;
+
     void Update()
     {
         //This will Get the Time between frames and age it out 

@@ -7,6 +7,15 @@ using EVP;
 //</summary>
 public partial class GameManager : MonoBehaviour
 {
+    [Header("Entities")]
+    public List<GameObject> Entities;
+    public float maxDistance;
+    public float testCount;
+
+    private int i;
+    private float CallBack;
+    private string TestData;
+    private float distance;
     
     void Start()
     {

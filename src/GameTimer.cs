@@ -7,6 +7,18 @@ using UnityEngine.UI;
 
 public partial class GameTimer : MonoBehaviour
 {
+    [Header("Timer")]
+    public bool startCounter;
+    public bool startTime;
+    public bool failed;
+    public float minutes;
+    public float seconds;
+    public float _thetimetaken;
+    public string timerText;
+
+    private int ms;
+    private string CompleteTime;
+
     public void Update()
     {
 

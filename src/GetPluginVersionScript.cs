@@ -2,6 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 public partial class GetPluginVersionScript : MonoBehaviour
 {
+    private GameObject Text;
+
    private void Start()
     {
         // Requires an active object named PluginVersionText with a Text component.

@@ -11,6 +11,34 @@ using UnityEngine.SceneManagement;
 
 public partial class HomeManager : MonoBehaviour
 {
+    public static HomeManager Instance;
+
+    [Header("Canvas Panels")]
+    public GameObject[] CanvasPanel;
+
+    [Header("Currency")]
+    public float GameCurrencyF;
+    public Text GameCurrency;
+
+    [Header("Page Animations")]
+    public DOTweenAnimation[] HomePage;
+    public DOTweenAnimation[] GameInfo;
+    public DOTweenAnimation[] GameOption;
+    public DOTweenAnimation[] ModePage;
+    public DOTweenAnimation[] Loading;
+    public DOTweenAnimation[] StorePage;
+    public DOTweenAnimation[] ExitPage;
+
+    [Header("Loading")]
+    public Button m_Button;
+    public Text m_Text;
+
+    [Header("Debug")]
+    public bool DebugOn;
+
+    private int CurrentId;
+    private AsyncOperation async;
+
     //Start and Assign instance
     private void Awake()
     {

@@ -5,6 +5,30 @@ using UnityEngine;
 [RequireComponent(typeof(BoxCollider))]
 public partial class LoadUnLoad : MonoBehaviour
 {
+    public enum TriggerType
+    {
+        Enrty,
+        Exit
+    }
+
+    [Header("Trigger")]
+    public TriggerType ActiveTrigger;
+    public bool DestroyActive;
+
+    [Header("Spawn")]
+    public bool SpawnActive;
+    public float SpawnTime;
+    public GameObject GetList;
+
+    [Header("Load And UnLoad")]
+    public bool Load;
+    public bool UnLoad;
+    public GameObject[] LoadList;
+    public GameObject[] UnLoadList;
+
+    private bool SpawnContinue;
+    private bool DestroyOn;
+
     /// <summary>
     /// Collects the children of GetList, or of this object when GetList is unset, into two parallel
     /// arrays holding the same objects in child order.

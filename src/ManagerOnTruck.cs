@@ -2,6 +2,69 @@ using UnityEngine;
 
 public partial class ManagerOnTruck : MonoBehaviour
 {
+    [Header("Door")]
+    public GameObject Door;
+    public GameObject DoorOpen;
+    public GameObject DoorClose;
+    public float DoorSpeed;
+    public bool DoorOn;
+    public bool AutoDoor;
+
+    [Header("Sounds")]
+    public AudioSource Horn;
+    public AudioSource KillSound;
+
+    [Header("Health And Comfort")]
+    public bool HealthOn;
+    public float healthPoint;
+    public float MaxHP;
+    public bool ComfortOn;
+    public float ComfortBar;
+    public float MaxComfort;
+    public Transform LastPosition;
+
+    [Header("Passangers")]
+    public GameObject Follow;
+    public GameObject FollowDrop;
+    public GameObject PassangerView;
+    public GameObject[] PassangerObj;
+    public GameObject[] SpawnPoint;
+    public int PassangerCount;
+    public bool SpawnActive;
+
+    [Header("Trailer")]
+    public bool TailerActive;
+
+    [Header("Steering Wheel")]
+    public bool SteerDraw;
+    public bool TempTest;
+    public Texture2D steeringWheelTexture;
+    public float steeringWheelGuiScale;
+    public float steeringWheelXOffset;
+    public float steeringWheelYOffset;
+    public Vector2 steeringWheelPivotPos;
+    public float steeringWheelMaximumsteerAngle;
+    public float steeringWheelResetPosspeed;
+
+    [Header("Raycast Colliders")]
+    public Collider[] m_colliders;
+    public int[] m_colLayers;
+
+    private bool HealthCollideActive;
+    private System.Collections.Generic.List<GameObject> PassangerNum = new System.Collections.Generic.List<GameObject>();
+    private int PassCount;
+    private GameObject temp;
+    private float _steeringWheelGuiScale;
+    private bool steeringWheelIsTouching;
+    private Rect steeringWheelTextureRect;
+    private Vector2 steeringWheelWheelCenter;
+    private float steeringWheelsteerAngle;
+    private float steeringWheelOldAngle;
+    private Vector2 touchPos;
+    private int touchId;
+    private float deltaAngle;
+    private float m_steerAngle;
+
     private void Start()
     {
         SteerInt();

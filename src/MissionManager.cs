@@ -7,6 +7,93 @@ using UnityEngine.UI;
 
 public partial class MissionManager : MonoBehaviour
 {
+    public static MissionManager instance;
+
+    [Header("Managers")]
+    public VehicleManager VManager;
+    public GameTimer GTime;
+    public Purchaser IAPPurchase;
+    public RewardTimeCount RTCount;
+    public RCCDashboardButtons UIButtons;
+    public SinglePlayer SPlayer;
+
+    [Header("Player")]
+    public GameObject PlayerIns;
+    public Rigidbody PlayerInsRB;
+    public TrailerManager Tmanager;
+    public ManagerOnTruck TruckManger;
+    public Transform LastPosition;
+
+    [Header("Garage")]
+    public List<GameObject> GarageVehicle;
+    public GameObject[] SceneObject;
+    public GameObject[] RotateRotate;
+    public float[] VehiclePrise;
+    public float[] VehicleShop;
+
+    [Header("Garage Camera")]
+    public bool CameraUse;
+    public int StartViewNum;
+    public Camera GarageCamera1;
+    public Camera GarageCameraV2;
+    public GameObject CameraObject;
+    public Transform SpawView;
+    public GameObject[] GarageView;
+
+    [Header("Levels")]
+    public int LevelNum;
+    public int LevelType;
+    public MissionType[] GMissionLevels;
+    public List<GameObject> Levels;
+    public GameObject[] SpawnPoint;
+    public GameObject[] StopPassanger;
+    public GameObject[] FreeModeHideObject;
+    public bool TruckProject;
+
+    [Header("Mission Markers")]
+    public GameObject DropPrefeb;
+    public GameObject PickPrefeb;
+
+    [Header("Mission State")]
+    public bool StartGame;
+    public bool MissionActive;
+    public bool TimeMode;
+    public float ADDTime;
+
+    [Header("Currency")]
+    public float GameCurrency;
+
+    [Header("Gear")]
+    public ToggleOption CGear;
+
+    [Header("Music And Sound")]
+    public bool Music;
+    public bool Sound;
+    public AudioSource BGSound;
+
+    [Header("Loading")]
+    public bool LoadWaitKey;
+
+    [Header("Debug")]
+    public bool DebugOn;
+
+    private string truck;
+    private bool TrailerSpawn;
+    private List<GameObject> UsedList;
+    private int TempInt;
+    private int scenenum;
+    private AsyncOperation asyncOperation;
+    private float speed;
+    private float speedText;
+    private string VSpeed;
+    private float TotalCash;
+    private float HealthBonus;
+    private float TimeBonus;
+    private float curTime;
+    private float percentTime1;
+    private float percentTime2;
+    private float percentTime3;
+
     void Awake()
     {
         System.GC.Collect();

@@ -1,6 +1,11 @@
 using UnityEngine;
 
 public partial class PlaneCreater : MonoBehaviour {
+	[Header("Map Plane")]
+	public GameObject MapPlane;
+	public Material ReferenceMat;
+
+	private GameObject plane;
 
 	void Start () {
 		CreateMapPlane ();

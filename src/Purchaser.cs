@@ -7,6 +7,41 @@ using UnityEngine.Purchasing.Extension;
 // Deriving the Purchaser class from IStoreListener enables it to receive messages from Unity Purchasing.
 public partial class Purchaser : MonoBehaviour, IStoreListener
 {
+    private static IStoreController m_StoreController;
+    private static IExtensionProvider m_StoreExtensionProvider;
+
+    public static string kProductIDCoins1Consumable;
+    public static string kProductIDCoins2Consumable;
+    public static string kProductIDCoins3Consumable;
+    public static string kProductIDCoins4Consumable;
+    public static string kProductIDCoins5Consumable;
+    public static string kProductIDCoins6Consumable;
+    public static string kProductIDCoins7Consumable;
+    public static string kProductIDCoins8Consumable;
+    public static string kProductIDCoins9Consumable;
+    public static string kProductIDCoins10Consumable;
+    public static string kProductIDCoins11Consumable;
+    public static string kProductIDCoins12Consumable;
+    public static string kProductIDCoins13Consumable;
+    public static string kProductIDCoins14Consumable;
+    public static string kProductIDCoins15Consumable;
+
+    public static string kProductNameCoins1Consumable;
+    public static string kProductNameCoins2Consumable;
+    public static string kProductNameCoins3Consumable;
+    public static string kProductNameCoins4Consumable;
+    public static string kProductNameCoins5Consumable;
+    public static string kProductNameCoins6Consumable;
+    public static string kProductNameCoins7Consumable;
+    public static string kProductNameCoins8Consumable;
+    public static string kProductNameCoins9Consumable;
+    public static string kProductNameCoins10Consumable;
+    public static string kProductNameCoins11Consumable;
+    public static string kProductNameCoins12Consumable;
+    public static string kProductNameCoins13Consumable;
+    public static string kProductNameCoins14Consumable;
+    public static string kProductNameCoins15Consumable;
+
     void Start()
     {
         if (m_StoreController == null)

@@ -6,6 +6,15 @@ using ControlFreak2;
 
 public partial class SObjController : MonoBehaviour
 {
+    [Header("Follow")]
+    public Transform target;
+    public float speed;
+    public float disArea;
+    public bool FollowOnDrop;
+
+    private bool FollowOn;
+    private float dis;
+
     void OnEnable()
     {
         if (!target)

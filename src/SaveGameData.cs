@@ -3,6 +3,10 @@ using System.IO;
 
 public partial class SaveGameData : MonoBehaviour
 {
+    [Header("Save File")]
+    public string filePath;
+    public string FileName;
+
     public void SavaFile()
     {
         // The second argument true opens the file for appending, so each call adds one more line

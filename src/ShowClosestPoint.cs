@@ -3,6 +3,12 @@ using UnityEngine;
 
 public partial class ShowClosestPoint : MonoBehaviour
 {
+    [Header("Closest Point")]
+    public Transform location;
+    public bool DebugOn;
+
+    private Collider collider;
+    private Vector3 closestPoint;
 
     public void OnDrawGizmos()
     {

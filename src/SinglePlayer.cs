@@ -3,6 +3,11 @@ using DG.Tweening;
 
 public partial class SinglePlayer : MonoBehaviour
 {
+    [Header("Animation")]
+    public Animator animator;
+    public string ControllerName;
+    public int ClipNum;
+
     void Start()
     {
         if (!animator)

@@ -6,6 +6,11 @@ using UnityEngine.Advertisements;
 //</summary>
 public partial class SpleshPrompt : MonoBehaviour
 {
+    [Header("Splash Screen")]
+    public GameObject splashScreen;
+    public float timer;
+
+    private bool startup;
 
     void Start()
     {

@@ -2,6 +2,10 @@ using UnityEngine;
 
 public partial class StaticObject : MonoBehaviour
 {
+    [Header("Static Prefab")]
+    public GameObject StaticPref;
+
+    private GameObject PrefRef;
 
 
     void Start()

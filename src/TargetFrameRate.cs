@@ -5,6 +5,21 @@ using UnityEngine.UI;
 
 public partial class TargetFrameRate : MonoBehaviour 
 {
+	[Header("Target Frame Rate")]
+	public bool ActiveFPS;
+	public int FrameRate;
+	public Text FrameText;
+
+	[Header("FPS Counter")]
+	public float updateInterval;
+	public float frequency;
+	public int nbDecimal;
+
+	private float timeleft;
+	private string TargetFRate;
+	private float accum;
+	private int frames;
+
 	public static TargetFrameRate instance;
 
 	void Awake()

@@ -6,6 +6,23 @@ using UnityEngine;
 
 public partial class TrailerManager : MonoBehaviour
 {
+    [Header("Trailer")]
+    public GameObject Trailer;
+    public bool ActiveTrailer;
+    public int CurrentTrailer;
+    public ManagerOnTruck TruckManager;
+    public GameObject[] PlayerLoader;
+    public int[] TrailerCount;
+
+    [Header("Center Of Mass")]
+    public GameObject Com1;
+    public GameObject Com2;
+
+    [Header("Trailer Wheels")]
+    public int[] TrailerWheelActive;
+    public GameObject[] wheelsActive1;
+    public GameObject[] wheelsActive2;
+    public GameObject[] wheelsActive3;
  
     void OnEnable()
     {

@@ -8,6 +8,23 @@ using DG.Tweening;
 [RequireComponent(typeof(BoxCollider))]
 public partial class TriggerNext : MonoBehaviour
 {
+    [Header("Passanger Seats")]
+    public bool Sit;
+    public bool StopDrop;
+    public int count;
+    public System.Collections.Generic.List<GameObject> SittingPosition;
+
+    [Header("Path")]
+    public GameObject Next;
+    public int ClipTrigg;
+
+    [Header("Debug")]
+    public bool DebugTest;
+
+    private System.Collections.Generic.List<GameObject> Passanger = new System.Collections.Generic.List<GameObject>();
+    private Collider m_ObjectCollider;
+    private int DropPassCount;
+
     void OnEnable()
     {
         Passanger.Clear();

@@ -3,6 +3,11 @@ using DG.Tweening;
 
 public partial class TriggerTag : MonoBehaviour
 {
+    [Header("Door Animation")]
+    public DOTweenAnimation Target;
+    public bool DoorActive;
+
+    private bool DoorOn;
 
     void Start()
     {

@@ -4,6 +4,111 @@ using DG.Tweening;
 
 public partial class UIManager : MonoBehaviour 
 {
+	public enum Scene
+	{
+		Menu,
+		Play
+	}
+
+	public static UIManager Instance;
+
+	[Header("Active Scene")]
+	public Scene ActiveScene;
+
+	[Header("Panels")]
+	public GameObject[] PanelList;
+	public int StartPanel;
+	public int GamePanel;
+	public GameObject LevelBack;
+	public GameObject[] PassangerBoard;
+
+	[Header("Panel Animations")]
+	public DOTweenAnimation[] HomePage;
+	public DOTweenAnimation[] GameInfo;
+	public DOTweenAnimation[] GameOption;
+	public DOTweenAnimation[] ModePage;
+	public DOTweenAnimation[] LevelPage;
+	public DOTweenAnimation[] GaragePage;
+	public DOTweenAnimation[] Loading;
+	public DOTweenAnimation[] PlayPage;
+	public DOTweenAnimation[] PauseOption;
+	public DOTweenAnimation[] CompletePage;
+	public DOTweenAnimation[] CrashPage;
+	public DOTweenAnimation[] TimeOutPage;
+	public DOTweenAnimation[] ExitPage;
+	public DOTweenAnimation[] StorePage;
+	public DOTweenAnimation[] MoreOption;
+	public DOTweenAnimation[] PassangerPage1;
+	public DOTweenAnimation[] PassangerPage2;
+	public DOTweenAnimation[] PassangerPage3;
+	public DOTweenAnimation[] PassangerPage4;
+	public DOTweenAnimation[] PassangerPage5;
+	public DOTweenAnimation[] LevelPanel1;
+	public DOTweenAnimation[] LevelPanel2;
+	public DOTweenAnimation[] LevelPanel3;
+	public DOTweenAnimation[] LevelPanel4;
+
+	[Header("Controls")]
+	public ToggleOption[] ControlSelect;
+	public bool steer;
+
+	[Header("Music And Sound")]
+	public ToggleOption Music;
+	public ToggleOption Sound;
+	public ToggleOption Sound1;
+
+	[Header("Game Play")]
+	public Text SpeedText;
+	public Text TimeCountDown;
+	public Slider ComfortBar;
+
+	[Header("Level Complete Data")]
+	public Text Distance;
+	public Text TimeTaken;
+	public Text XPoint;
+	public Text Cash;
+	public Text healthBonusText;
+	public Text TimeBonusText;
+	public Text PassangersText;
+	public Text TotalCash;
+
+	[Header("Level Select")]
+	public Text LevelText;
+	public Button[] LevelButton;
+	public GameObject[] LevelNumber;
+	public GameObject[] LevelLock;
+	public Button NextSLPage;
+	public Button PrevSLPage;
+	public bool DebugLevel;
+
+	[Header("Garage")]
+	public Text VehiclePriceText;
+	public Text VehiclePriceText1;
+	public Text VehicleShopText;
+	public GameObject GarageNext;
+	public GameObject GarageBuy;
+	public Button NextGPage;
+	public Button PrevGPage;
+	public int[] IAPActiveNum;
+	public GameObject[] IAPButton;
+
+	[Header("IAP Buttons")]
+	public GameObject[] IAPButtonsObject;
+
+	[Header("Currency")]
+	public Text[] CurrencyText;
+
+	[Header("Loading")]
+	public Text m_Text;
+	public Image LoadingFill;
+
+	[Header("Debug")]
+	public bool DebugOn;
+
+	private int CurrentPanelId;
+	private int VisitPanelId;
+	private bool MoreGameOption;
+
 	[Header("Unlock ALl Prompt Panel")]
 	public GameObject UnlockVehiclePrompt;
 	public DOTweenAnimation UnlockVehicleAnimate;

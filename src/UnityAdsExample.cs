@@ -3,6 +3,12 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 
 public partial class UnityAdsExample  : MonoBehaviour {
+	public static UnityAdsExample instance;
+
+	private bool AdAvailable;
+	private int buttonIndex;
+	private bool iscontinueads;
+
 	void Awake(){
 		instance = this;
 	}

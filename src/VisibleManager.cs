@@ -5,6 +5,10 @@ using DG.Tweening;
 
 public partial class VisibleManager : MonoBehaviour
 {
+    [Header("Visibility")]
+    public MeshRenderer ThisMesh;
+    public bool DebugON;
+
     void OnBecameVisible()
     {
         if (DebugON)

@@ -4,6 +4,9 @@ using EVP;
 
 public partial class WaypointsContainer : MonoBehaviour
 {
+    [Header("Waypoints")]
+    public System.Collections.Generic.List<Transform> waypoints;
+    public bool ForAnimation;
 
     //Draws Waypoints
     void OnDrawGizmos()

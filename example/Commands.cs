@@ -1,0 +1,119 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+//<summary>
+//The typed commands of the start: what a button, a contact, a key or a touch does in the engine.
+//</summary>
+public static class Commands
+{
+    public static void Run(string line)
+    {
+        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0 || words[0].StartsWith("#"))
+        {
+            return;
+        }
+        try
+        {
+            switch (words[0])
+            {
+                case "click":   Click(Find(words[1]), words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null); break;
+                case "send":    Send(Find(words[1]), words[2], words.Length > 3 ? Find(words[3]) : null); break;
+                case "key":     Host.PressKey(Enum.Parse<KeyCode>(words[1])); break;
+                case "touch":   Host.Touch(new Touch { fingerId = 0, position = new Vector2(Number(words[1]), Number(words[2])), phase = Enum.Parse<TouchPhase>(words[3]) }); break;
+                case "frames":  Host.Frames(int.Parse(words[1])); break;
+                case "show":    Console.WriteLine(Show(Find(words[1]))); break;
+                case "quit":    Application.Quit(); break;
+                default:        Console.WriteLine("Unknown command: " + words[0]); break;
+            }
+        }
+        catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+        {
+            Console.WriteLine("Bad command: " + line + " (" + e.Message + ")");
+        }
+    }
+
+    static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
+
+    // "name#2" is the second object of that name.
+    public static GameObject Find(string name)
+    {
+        string[] parts = name.Split('#');
+        int nth = parts.Length > 1 ? int.Parse(parts[1]) : 1;
+        return Host.SceneObjects().Where(g => g.name == parts[0]).Skip(nth - 1).FirstOrDefault() ?? throw new ArgumentException("no object named " + name);
+    }
+
+    // What a button's onClick does: calls that public method of a component of the object, with
+    // the argument read as the method's parameter type.
+    public static void Click(GameObject target, string method, string arg)
+    {
+        foreach (Component c in target.GetComponents<Component>())
+        {
+            foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).Where(m => m.Name == method))
+            {
+                ParameterInfo[] p = m.GetParameters();
+                object value = null;
+                if (p.Length != (arg == null ? 0 : 1) || p.Length == 1 && !TryRead(arg, p[0].ParameterType, out value))
+                {
+                    continue;
+                }
+                try
+                {
+                    m.Invoke(c, p.Length == 0 ? null : new[] { value });
+                }
+                catch (TargetInvocationException e)
+                {
+                    Debug.LogException(e.InnerException);
+                }
+                Host.Flush();
+                return;
+            }
+        }
+        throw new ArgumentException("no method " + method + " on " + target.name);
+    }
+
+    static bool TryRead(string arg, Type type, out object value)
+    {
+        value = null;
+        if (type == typeof(int) && int.TryParse(arg, out int i)) value = i;
+        else if (type == typeof(float) && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) value = f;
+        else if (type == typeof(bool) && bool.TryParse(arg, out bool b)) value = b;
+        else if (type == typeof(string) && !int.TryParse(arg, out _)) value = arg;
+        return value != null;
+    }
+
+    // An engine message: a trigger gets the other's collider, a collision a contact with it.
+    public static void Send(GameObject target, string message, GameObject other)
+    {
+        object arg = null;
+        if (message.StartsWith("OnTrigger"))
+        {
+            arg = other.GetComponent<Collider>();
+        }
+        else if (message.StartsWith("OnCollision"))
+        {
+            arg = new Collision(other);
+        }
+        Host.Send(target, message, arg == null ? new object[0] : new[] { arg });
+    }
+
+    public static string Show(GameObject go)
+    {
+        string text = go.name + ": active " + go.activeInHierarchy + " (self " + go.activeSelf + ")";
+        foreach (Component c in go.GetComponents<Component>())
+        {
+            switch (c)
+            {
+                case Text t:    text += ", Text \"" + t.text + "\""; break;
+                case Image i:   text += ", Image fill " + i.fillAmount.ToString(CultureInfo.InvariantCulture) + " enabled " + i.enabled; break;
+                case Button b:  text += ", Button interactable " + b.interactable + " enabled " + b.enabled; break;
+                case Slider s:  text += ", Slider " + s.value.ToString(CultureInfo.InvariantCulture) + " of " + s.maxValue.ToString(CultureInfo.InvariantCulture); break;
+            }
+        }
+        return text;
+    }
+}
