@@ -319,7 +319,7 @@ public static class Scenes
     // AI traffic, zones, doors, waypoints and the tools of the play scene.
     static void BuildWorld()
     {
-        List<Transform> waypoints = Enumerable.Range(0, 3).Select(i => At(Add<TriggerNext>("Waypoint" + i).gameObject, 0, 0, 50 * i).transform).ToList();
+        List<Transform> waypoints = Enumerable.Range(0, 3).Select(i => At(Add<TriggerNext>("Waypoint" + i).gameObject, 5 * i, 0, 100 + 50 * i).transform).ToList();
         WaypointsContainer path = Add<WaypointsContainer>("Waypoints");
         path.waypoints = waypoints;
         path.ForAnimation = true;
@@ -328,7 +328,7 @@ public static class Scenes
         traffic.maxDistance = 300;
         traffic.testCount = 5;
         traffic.Entities = new List<GameObject>();
-        foreach ((string name, float z) in new[] { ("AICar0", 100f), ("AICar1", 1000f) })
+        foreach ((string name, float z, float speed) in new[] { ("AICar0", 100f, 15f), ("AICar1", 1000f, 25f) })
         {
             GameObject car = At(Obj(name), 0, 0, z);
             car.AddComponent<Rigidbody>();
@@ -336,6 +336,7 @@ public static class Scenes
             EdysTargetAI ai = car.AddComponent<EdysTargetAI>();
             ai.m_vehicle = car.AddComponent<VehicleController>();
             ai.m_vehicle.maxSpeedForward = 30;
+            ai.m_vehicle.speed = speed;
             ai.UtilityOn = true;
             ai.TriggerUse = true;
             ai.Target = waypoints[2].gameObject;
@@ -379,6 +380,7 @@ public static class Scenes
         ShowClosestPoint closest = Add<ShowClosestPoint>("ClosestPoint");
         closest.gameObject.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
         closest.location = At(Obj("ClosestPointLocation"), 5, 0.5f, 0).transform;
+        closest.DebugOn = true;
         AISharedMat shared = Add<AISharedMat>("SharedMatCar");
         shared.ThisMesh = shared.gameObject.AddComponent<MeshRenderer>();
         shared.ThisMat = new Material("AIShared");

@@ -84,6 +84,7 @@ public partial class LoadUnLoad : MonoBehaviour
                 Time.timeScale = 0;
                 MissionManager.instance.MissionActive = false;
                 UIManager.Instance.SetPanel("Crashed");
+                StartCoroutine(LoadEnter());
             }
             if (DestroyActive)
             {
@@ -175,6 +176,7 @@ public partial class LoadUnLoad : MonoBehaviour
                 // runs only if an earlier entry left it true.
                 StartCoroutine(LoadEnterAI());
                 DestroyOn = true;
+                StartCoroutine(LoadExit());
             }
             if (DestroyActive)
             {

@@ -28,7 +28,7 @@ public partial class SaveGameData : MonoBehaviour
     }
     public void SavaFileTwo()
     {
-        System.IO.File.WriteAllText(@Application.dataPath, "This is text that goes into the text file");
+        System.IO.File.WriteAllText(filePath, "This is text that goes into the text file");
 
     }
     public void SaveDataThree()

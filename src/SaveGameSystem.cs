@@ -11,45 +11,24 @@ public static class SaveGameSystem
 {
     static readonly JsonSerializerOptions Options = new JsonSerializerOptions { IncludeFields = true };
 
-    public static bool SaveGame(SaveGame saveGame, string name)
+    public static void SaveGame(SaveGame saveGame, string name)
     {
-        try
-        {
-            File.WriteAllText(GetSavePath(name), JsonSerializer.Serialize(saveGame, Options));
-            return true;
-        }
-        catch (Exception e)
-        {
-            Debug.Log(e.Message);
-            return false;
-        }
+        File.WriteAllText(GetSavePath(name), JsonSerializer.Serialize(saveGame, Options));
     }
 
+    // Null when nothing is saved under that name.
     public static SaveGame LoadGame(string name)
     {
         if (!File.Exists(GetSavePath(name)))
         {
             return null;
         }
-        try
-        {
-            return JsonSerializer.Deserialize<SaveGame>(File.ReadAllText(GetSavePath(name)), Options);
-        }
-        catch (Exception e)
-        {
-            Debug.Log(e.Message);
-            return null;
-        }
+        return JsonSerializer.Deserialize<SaveGame>(File.ReadAllText(GetSavePath(name)), Options);
     }
 
-    public static bool DeleteSaveGame(string name)
+    public static void DeleteSaveGame(string name)
     {
-        if (!File.Exists(GetSavePath(name)))
-        {
-            return false;
-        }
         File.Delete(GetSavePath(name));
-        return true;
     }
 
     static string GetSavePath(string name)

@@ -32,6 +32,7 @@ public partial class TargetFrameRate : MonoBehaviour
 	{
 		timeleft = updateInterval;
 		StartCoroutine (FPS ());
+		StartCoroutine (StarPlay ());
 	}
 	IEnumerator StarPlay()
 	{
