@@ -64,7 +64,7 @@ public partial class EdysTargetAI : MonoBehaviour
         // Needs a camera controller with a target when no Target is given, or this throws.
         if (TargetFollow && !Target)
             Target = cameraController.target.gameObject;
-        m_Target = Target ? Target.transform : null;
+        m_Target = Target.transform;
 
     }
 
