@@ -266,7 +266,7 @@ public static class Scenes
     static void BuildMenu()
     {
         UIManager ui = BuildUI(false);
-        BuildMission(ui, false);
+        BuildMission(ui, false).StopPassanger = Objs("StopPassanger", LevelCount, null, false);
         Add<Purchaser>("Purchaser");
 
         SpleshPrompt splash = Add<SpleshPrompt>("SpleshPrompt");
@@ -277,7 +277,7 @@ public static class Scenes
         HomeManager hm = Add<HomeManager>("HomeManager");
         hm.CanvasPanel = Objs("HomePanel", 7, home, false);
         hm.GameCurrencyF = StartCoins;
-        hm.HomePage = Tween("HomeHomePage", hm.CanvasPanel[1]);
+        hm.HomePage = Tween("HomeHomePage", hm.CanvasPanel[0]);
         hm.GameInfo = Tween("HomeGameInfo", hm.CanvasPanel[2]);
         hm.GameOption = Tween("HomeGameOption", hm.CanvasPanel[3]);
         hm.Loading = Tween("HomeLoading", hm.CanvasPanel[4]);

@@ -849,6 +849,7 @@ public partial class MissionManager : MonoBehaviour
 
     public void LevelReset(bool active)
     {
+        StartCoroutine(LoadLevel());
     }
 
     IEnumerator LoadLevel()
@@ -1225,6 +1226,7 @@ public partial class MissionManager : MonoBehaviour
 
     public void MoreGames(string AppLink)
     {
+        Application.OpenURL(AppLink);
     }
 
     /// <summary>

@@ -68,6 +68,7 @@ public partial class SpleshPrompt : MonoBehaviour
     public void Nothanks()
     {
         startup = true;
+        splashScreen.SetActive(false);
        
 
     }
@@ -75,6 +76,7 @@ public partial class SpleshPrompt : MonoBehaviour
     public void Yes_sure()
     {
         startup = true;
+        splashScreen.SetActive(false);
     }
 
 
