@@ -678,9 +678,14 @@ namespace UnityEngine
         }
 
         //--------------------------------------------------------------------- quit
+        // OnApplicationQuit, then the scene's objects are destroyed, then the prefs are written.
         internal static void Quit()
         {
             SendAll("OnApplicationQuit", false);
+            foreach (GameObject go in SceneObjects().Where(g => g.transform.parent == null))
+            {
+                DestroyNow(go);
+            }
             PlayerPrefs.Save();
             QuitRequested = true;
         }
