@@ -187,6 +187,7 @@ public static class Scenes
 
         TrailerManager trailer = v.AddComponent<TrailerManager>();
         trailer.TruckManager = truck;
+        trailer.ActiveTrailer = true;
         trailer.Trailer = Obj(n + "Trailer", v, false);
         trailer.Trailer.AddComponent<RCCTruckTrailer>();
         trailer.PlayerLoader = Objs(n + "Load", 3, trailer.Trailer, false);
@@ -266,7 +267,7 @@ public static class Scenes
     static void BuildMenu()
     {
         UIManager ui = BuildUI(false);
-        BuildMission(ui, false);
+        BuildMission(ui, false).StopPassanger = Objs("StopPassanger", LevelCount, null, false);
         Add<Purchaser>("Purchaser");
 
         SpleshPrompt splash = Add<SpleshPrompt>("SpleshPrompt");
@@ -312,6 +313,9 @@ public static class Scenes
         stopDrop.StopDrop = true;
         stopDrop.count = 4;
         stopDrop.SittingPosition = Objs("DropSeat", 4, stopDrop.gameObject).ToList();
+        Obj("Checkpoint", null, true, "Respawn").AddComponent<BoxCollider>();
+        Obj("Civilian", null, true, "civilian").AddComponent<BoxCollider>().isTrigger = true;
+        Obj("Labour", null, true, "labour").AddComponent<BoxCollider>().isTrigger = true;
 
         BuildWorld();
     }
