@@ -21,7 +21,7 @@ public static class Commands
         {
             switch (words[0])
             {
-                case "click":   Click(Find(words[1]), words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null); break;
+                case "click":   Click(Find(words[1]), words[2], words.Skip(3).ToArray()); break;
                 case "send":    Send(Find(words[1]), words[2], words.Length > 3 ? Find(words[3]) : null); break;
                 case "key":     Host.PressKey(Enum.Parse<KeyCode>(words[1])); break;
                 case "touch":   Host.Touch(new Touch { fingerId = 0, position = new Vector2(Number(words[1]), Number(words[2])), phase = Enum.Parse<TouchPhase>(words[3]) }); break;
@@ -48,22 +48,28 @@ public static class Commands
     }
 
     // What a button's onClick does: calls that public method of a component of the object, with
-    // the argument read as the method's parameter type.
-    public static void Click(GameObject target, string method, string arg)
+    // the arguments read as the method's parameter types (a vector as x,y,z; optional parameters
+    // may be left out). A value the method returns is printed.
+    public static void Click(GameObject target, string method, params string[] args)
     {
         foreach (Component c in target.GetComponents<Component>())
         {
             foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).Where(m => m.Name == method))
             {
                 ParameterInfo[] p = m.GetParameters();
-                object value = null;
-                if (p.Length != (arg == null ? 0 : 1) || p.Length == 1 && !TryRead(arg, p[0].ParameterType, out value))
+                object[] values = p.Select(q => q.HasDefaultValue ? q.DefaultValue : null).ToArray();
+                if (p.Length < args.Length || p.Skip(args.Length).Any(q => !q.HasDefaultValue)
+                    || Enumerable.Range(0, args.Length).Any(i => !TryRead(args[i], p[i].ParameterType, out values[i])))
                 {
                     continue;
                 }
                 try
                 {
-                    m.Invoke(c, p.Length == 0 ? null : new[] { value });
+                    object result = m.Invoke(c, values);
+                    if (m.ReturnType != typeof(void))
+                    {
+                        Console.WriteLine(method + " returned " + result);
+                    }
                 }
                 catch (TargetInvocationException e)
                 {
@@ -83,6 +89,7 @@ public static class Commands
         else if (type == typeof(float) && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) value = f;
         else if (type == typeof(bool) && bool.TryParse(arg, out bool b)) value = b;
         else if (type == typeof(string) && !int.TryParse(arg, out _)) value = arg;
+        else if (type == typeof(Vector3) && arg.Split(',') is string[] xyz && xyz.Length == 3) value = new Vector3(Number(xyz[0]), Number(xyz[1]), Number(xyz[2]));
         return value != null;
     }
 

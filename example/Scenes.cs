@@ -299,6 +299,12 @@ public static class Scenes
         mm.Levels = Objs("Level", LevelCount, null, false).ToList();
         mm.SpawnPoint = Enumerable.Range(0, LevelCount).Select(i => At(Obj("SpawnPoint" + i), 100 * i, 0, 0)).ToArray();
         mm.StopPassanger = Objs("StopPassanger", LevelCount, null, false);
+        foreach (GameObject stop in mm.StopPassanger)
+        {
+            // The passengers waiting at a level's bus stop: the bus reaching them starts the mission.
+            stop.AddComponent<MissionMarker>().PickUp = true;
+            stop.AddComponent<BoxCollider>().isTrigger = true;
+        }
         mm.FreeModeHideObject = new[] { Add<Button>("FreeModeButton", ui.PanelList[5]).gameObject, Obj("FreeModeObject") };
         mm.PickPrefeb = Prefab(Add<MissionMarker>("PickMarker").gameObject);
         mm.PickPrefeb.GetComponent<MissionMarker>().PickUp = true;

@@ -579,7 +579,9 @@ public partial class MissionManager : MonoBehaviour
         {  // InGame
             if (PlayerPrefs.GetInt("FreeModeOn") == 0)
             {
-                Levels[LevelNum].SetActive(false);
+                // SelectLevel has already set LevelNum to num, so every level is switched off
+                // before the chosen one is switched on.
+                foreach (GameObject Level in Levels) { Level.SetActive(false); }
                 LevelNum = num;
                 Levels[num].SetActive(true);
                 PassangerActive();

@@ -41,6 +41,7 @@ public class PlayTests
         Run("frames 70");
         Assert.Equal("LEVEL 02", Text("LevelText"));
         Assert.True(Active("Panel5") && V("Load1") && M.MissionActive && M.GTime.startTime);
+        Assert.True(Active("Level1") && !Active("Level0"));
         Assert.Equal(new[] { "SpawnPoint1", "DropPoint1" }.Select(Pos), new[] { "Vehicle0", "DropMarker(Clone)" }.Select(Pos));
         Assert.Single(Host.SceneObjects(), g => g.name.EndsWith("Marker(Clone)"));
         Assert.Empty(Host.Errors);
@@ -199,6 +200,8 @@ public class PlayTests
         Assert.True(Active("Panel7") && PlayerPrefs.GetInt("Level1") == 1);
         Run("send BusStopDrop OnTriggerEnter Passenger(Clone)#3", "send BusStopDrop OnTriggerEnter Passenger(Clone)#4");
         Assert.False(Truck().DoorOn);
+        Run(MM + "NextLevel", "frames 70", "send StopPassanger1 OnTriggerEnter Vehicle0Body");
+        Assert.True(Active("Panel15") && M.MissionActive && !Active("StopPassanger1"));
         Assert.Empty(Host.Errors);
     }
 
