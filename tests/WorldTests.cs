@@ -121,7 +121,7 @@ public class WorldTests
         Enter();
         Run("send EntryZone OnTriggerEnter BrakeZone", "send EntryZone OnTriggerEnter FinishCar", "frames 20");
         Assert.False(Active("Panel12"));
-        Assert.Null(Host.FindAny("FinishCar"));
+        Assert.DoesNotContain(Host.SceneObjects(), g => g.name == "FinishCar");
         Run("send EntryZone OnTriggerEnter Vehicle0Body");
         Assert.True(Active("Panel12"));
         Assert.False(MissionManager.instance.MissionActive);

@@ -17,7 +17,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static int frameCount => Host.FrameCount;
 
         internal static void Reset()
         {
@@ -37,7 +36,6 @@ namespace UnityEngine
     {
         public static void Log(object message) => Write(message?.ToString() ?? "Null");
         public static void LogError(object message) => Write("Error: " + message);
-        public static void LogWarning(object message) => Write("Warning: " + message);
 
         public static void LogException(Exception e)
         {
@@ -61,12 +59,9 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0) => values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
         public static void SetInt(string key, int value) => values[key] = value;
         public static void SetFloat(string key, float value) => values[key] = value;
-        public static void SetString(string key, string value) => values[key] = value;
         public static bool HasKey(string key) => values.ContainsKey(key);
-        public static void DeleteKey(string key) => values.Remove(key);
         public static void DeleteAll() => values.Clear();
 
         public static void Save()
@@ -100,10 +95,8 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Backspace, Tab, Return, Escape, Space,
-        Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        None, Escape, Space,
         A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow, DownArrow, RightArrow, LeftArrow,
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -120,7 +113,6 @@ namespace UnityEngine
     {
         public static bool GetKeyDown(KeyCode key) => Host.keys.Contains(key);
         public static Touch[] touches => Host.touches;
-        public static int touchCount => Host.touches.Length;
     }
 
     public static class Screen
@@ -189,14 +181,12 @@ namespace UnityEngine
         public bool isKinematic;
         public bool useGravity = true;
         public bool freezeRotation;
-        public float mass = 1;
     }
 
     public class Collider : Component
     {
         public bool isTrigger;
         public bool enabled = true;
-        public Rigidbody attachedRigidbody => GetComponent<Rigidbody>();
         public virtual Vector3 ClosestPoint(Vector3 position) => transform.position;
     }
 
@@ -216,13 +206,6 @@ namespace UnityEngine
                 Mathf.Clamp(position.z, mid.z - half.z, mid.z + half.z));
         }
     }
-
-    public class SphereCollider : Collider
-    {
-        public float radius = 0.5f;
-    }
-
-    public class MeshCollider : Collider { }
 
     // A contact with another object, as the host's "send" gives it.
     public class Collision

@@ -86,9 +86,6 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> SceneObjects() => objects.Where(g => !g.destroyed).ToList();
 
-        // Any object of the scene by name, active or not: what the host's commands address.
-        public static GameObject FindAny(string name) => SceneObjects().FirstOrDefault(g => g.name == name);
-
         // Takes an object and its children out of the scene: a prefab gets no messages and is
         // not found, but can be copied with Instantiate.
         public static GameObject MakePrefab(GameObject go)
@@ -404,7 +401,7 @@ namespace UnityEngine
             Routine r = new Routine { owner = owner, body = body };
             routines.Add(r);
             Step(r);
-            return new Coroutine { routine = body };
+            return new Coroutine();
         }
 
         static bool Ready(Routine r)
@@ -413,7 +410,6 @@ namespace UnityEngine
             {
                 case WaitForSeconds w: return Time.time >= r.resumeAt;
                 case AsyncOperation op: return op.isDone;
-                case Coroutine c: return !routines.Any(x => x.body == c.routine);
                 default: return true;
             }
         }
@@ -443,9 +439,9 @@ namespace UnityEngine
             }
         }
 
-        // Stops the coroutine running that very enumerator (all of the owner's for null).
+        // Stops the coroutine running that very enumerator.
         internal static void StopCoroutine(MonoBehaviour owner, IEnumerator body) =>
-            routines.RemoveAll(r => r.owner == (object)owner && (body == null || r.body == body));
+            routines.RemoveAll(r => r.owner == (object)owner && r.body == body);
 
         internal static void Invoke(MonoBehaviour owner, string method, float time) =>
             delayed.Add(new Delayed { owner = owner, method = method, due = Time.time + time });

@@ -28,7 +28,6 @@ namespace UnityEngine.UI
 
     public class Slider : MonoBehaviour
     {
-        public float minValue;
         public float maxValue = 1;
         public float value;
     }
