@@ -186,7 +186,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool isTrigger;
-        public bool enabled = true;
         public virtual Vector3 ClosestPoint(Vector3 position) => transform.position;
     }
 
@@ -232,7 +231,6 @@ namespace UnityEngine
     {
         public Material sharedMaterial;
         public bool isVisible;
-        public bool enabled = true;
         bool ownMaterial;
 
         // Reading material gives this renderer its own copy, as the engine does.
