@@ -75,7 +75,6 @@ public static class Commands
                 {
                     Debug.LogException(e.InnerException);
                 }
-                Host.Flush();
                 return;
             }
         }

@@ -225,7 +225,6 @@ public class WorldTests
     [Fact]
     public void FrameRateShownInGreenAndTargetAppliedUntilActiveFPSIsCleared()
     {
-        Application.targetFrameRate = -1;
         Enter();
         Assert.Equal("60.0", Text("FrameText"));
         Assert.Equal(Color.green, Get<UnityEngine.UI.Text>("FrameText").color);

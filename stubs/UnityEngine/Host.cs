@@ -75,6 +75,7 @@ namespace UnityEngine
             FrameCount = 0;
             Time.Reset();
             AudioListener.pause = false;
+            Application.targetFrameRate = -1;
             GUI.drawn.Clear();
             Gizmos.drawn.Clear();
             SceneManager.ClearHandlers();
@@ -278,7 +279,6 @@ namespace UnityEngine
                     }
                 }
             }
-            Flush();
         }
 
         static void SendAll(string message, bool startedOnly = true)
@@ -373,7 +373,7 @@ namespace UnityEngine
         }
 
         // Destroys what Destroy marked during the frame.
-        public static void Flush()
+        static void Flush()
         {
             foreach (Object o in doomed.ToList())
             {
