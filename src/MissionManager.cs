@@ -399,12 +399,11 @@ public partial class MissionManager : MonoBehaviour
     }
 
     /// <summary>
-    /// This relies on truck still holding the key set by the last SelectBus call for the current
-    /// index. Any call that reassigns truck in between (LevelSave writes "LevelN" into it) would
-    /// mark the wrong key as bought.
+    /// The key of the vehicle shown is set again here, since LevelSave also writes into truck.
     /// </summary>
     public void SaveBuy()
     {
+        truck = "Bus" + (VManager.m_currentVehicleIdx + 1);
         if (DebugOn)
         {
             Debug.Log("Selected Pref = " + truck);
@@ -811,13 +810,12 @@ public partial class MissionManager : MonoBehaviour
             CameraTarget(10);
             GarageCamera();
             UIManager.Instance.SetPanel(UIManager.Instance.StartPanel);
-            SoundTurn(true);
         }
 
         LevelSave();
 
-        // The music and sound prefs default to 0 (off) on first launch. The SoundTurn(true) above
-        // in the menu is then overridden by this saved value.
+        // The music and sound prefs default to 0 (off) on first launch; the saved values are then
+        // applied.
         if (!PlayerPrefs.HasKey("MusicPref"))
         {
             PlayerPrefs.SetInt("MusicPref", 0);
@@ -1806,7 +1804,7 @@ public partial class MissionManager : MonoBehaviour
     /// <summary>
     /// With true, every level's lock state is refreshed from PlayerPrefs. With false, the level
     /// after the current one is unlocked by setting "Level" + (LevelNum + 1) to 1. This overwrites
-    /// truck, which SaveBuy depends on.
+    /// truck.
     /// </summary>
     public void LevelSave(bool Check)
     {
@@ -1934,7 +1932,7 @@ public partial class MissionManager : MonoBehaviour
             else
             {
                 UIManager.Instance.IAPButtonsObject[6].GetComponent<Button>().enabled = true;
-                UIManager.Instance.IAPButtonsObject[6].GetComponent<Button>().interactable = true;
+                UIManager.Instance.IAPButtonsObject[7].GetComponent<Button>().interactable = true;
             }
 
             if (PlayerPrefs.GetInt("UnlockSpacial") == 1 || PlayerPrefs.GetInt("FullUnlock") == 1)

@@ -629,6 +629,7 @@ public partial class UIManager : MonoBehaviour
 	}
 	public void LevelPanelSet(int num)
 	{
+		LevelPanelNum = num;
 		PlayerPrefs.SetInt ("LevelPanelNum", num);
 		DoReset ();
 		foreach (GameObject LevelP in LevelPanel) 		{			LevelP.SetActive (false);			}

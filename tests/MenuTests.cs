@@ -24,15 +24,15 @@ public class MenuTests
         Assert.Equal(2000, PlayerPrefs.GetFloat("Currency"));
         Assert.Empty(Host.Errors);
 
-        Assert.True(Get<AudioSource>("BGSound").mute);
-        Run("click MissionManager MusicTurn true", "click MissionManager SoundTurn true", "click UIManager SetControls 1",
+        Assert.True(Get<AudioSource>("BGSound").mute && !Self("SoundOn"));
+        Run("click MissionManager MusicTurn true", "click UIManager SetControls 1",
             "click UIManager LevelPanelNext", "click UIManager LevelPanelNext");
         PlayerPrefs.SetFloat("Currency", 4321);
         Relaunch();
         Assert.Equal("4321", Text("CurrencyText0"));
         Assert.True(Self("LevelPanel2") && !Self("LevelPanel0"));
         Assert.True(Self("Control0Off") && !UIManager.Instance.steer);
-        Assert.True(Self("MusicOn") && Self("SoundOn"));
+        Assert.True(Self("MusicOn") && !Self("SoundOn") && PlayerPrefs.GetInt("SoundPref") == 0);
         Assert.False(Get<AudioSource>("BGSound").mute);
         Assert.Empty(Host.Errors);
     }
@@ -71,10 +71,13 @@ public class MenuTests
     public void BuyByCashPaysSavesAndOwnsOrOpensEmptyCash()
     {
         Start();
-        Run("click UIManager SetPanel 11", "click MissionManager NextVehicle", "click MissionManager BuyByCash");
+        Run("click MissionManager NextVehicle");
+        Relaunch();
+        Run("click UIManager SetPanel 11", "click MissionManager BuyByCash");
         Assert.Equal("500", Text("CurrencyText1"));
         Assert.Equal(500, PlayerPrefs.GetFloat("Currency"));
         Assert.True(PlayerPrefs.GetInt("Bus2") == 1 && Self("GarageNext") && !Self("GarageBuy") && !Self("EmptyCash"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Level3"));
         Run("click MissionManager NextVehicle", "click MissionManager BuyByCash");
         Assert.True(Active("EmptyCash"));
         Assert.Equal("500", Text("CurrencyText1"));
@@ -98,6 +101,8 @@ public class MenuTests
         Run("click MissionManager LevelAllUnlock", "click UIManager LevelPanelSet 1");
         Assert.True(Active("LevelPanel1") && !Self("LevelPanel3"));
         Assert.True(!Self("LevelLock3") && Interactable("LevelButton3"));
+        Run("click UIManager LevelPanelNext");
+        Assert.True(Active("LevelPanel2"));
         Run("click MissionManager SelectLevel 2");
         Assert.True(Active("FreeCoinPrompt"));
         Run("click MissionManager freeCoinWatch false", "frames 3");

@@ -52,6 +52,11 @@ public class StoreTests
     {
         Start();
         Assert.False(Off("IAPButtonsObject2") || Off("IAPButtonsObject4") || Off("IAPButtonsObject5"));
+        PlayerPrefs.SetInt("2xReward", 1);
+        Run("click MissionManager IAPBuyCheck");
+        Assert.True(Off("IAPButtonsObject7"));
+        Run("click MissionManager ResetSaveData", "click MissionManager IAPBuyCheck");
+        Assert.False(Off("IAPButtonsObject7"));
         Run("click MissionManager LevelAllUnlock", "click MissionManager IAPBuyCheck");
         Assert.False(Active("IAPButtonsObject1") || Active("IAPButtonsObject2"));
         Assert.False(Off("IAPButtonsObject4"));
