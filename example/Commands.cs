@@ -2,7 +2,10 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using DG.Tweening;
+using EVP;
 using UnityEngine;
+using UnityEngine.AI;
 using UnityEngine.UI;
 
 //<summary>
@@ -38,6 +41,7 @@ public static class Commands
     }
 
     static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
+    static string Write(float value) => value.ToString(CultureInfo.InvariantCulture);
 
     // "name#2" is the second object of that name.
     public static GameObject Find(string name)
@@ -92,7 +96,8 @@ public static class Commands
         return value != null;
     }
 
-    // An engine message: a trigger gets the other's collider, a collision a contact with it.
+    // An engine message: a trigger gets the other's collider, a collision a contact with it. The
+    // gizmos it draws are printed.
     public static void Send(GameObject target, string message, GameObject other)
     {
         object arg = null;
@@ -104,20 +109,33 @@ public static class Commands
         {
             arg = new Collision(other);
         }
+        Gizmos.drawn.Clear();
         Host.Send(target, message, arg == null ? new object[0] : new[] { arg });
+        foreach (string shape in Gizmos.drawn)
+        {
+            Console.WriteLine("Gizmo " + shape);
+        }
     }
 
     public static string Show(GameObject go)
     {
-        string text = go.name + ": active " + go.activeInHierarchy + " (self " + go.activeSelf + ")";
+        string text = go.name + ": active " + go.activeInHierarchy + " (self " + go.activeSelf + ")"
+            + (go.layer != 0 ? ", layer " + go.layer : "") + (go.isStatic ? ", static True" : "");
         foreach (Component c in go.GetComponents<Component>())
         {
             switch (c)
             {
-                case Text t:    text += ", Text \"" + t.text + "\""; break;
-                case Image i:   text += ", Image fill " + i.fillAmount.ToString(CultureInfo.InvariantCulture) + " enabled " + i.enabled; break;
+                case Text t:    text += ", Text \"" + t.text + "\"" + (t.color != Color.white ? " colour " + t.color : ""); break;
+                case Image i:   text += ", Image fill " + Write(i.fillAmount) + " enabled " + i.enabled; break;
                 case Button b:  text += ", Button interactable " + b.interactable + " enabled " + b.enabled; break;
-                case Slider s:  text += ", Slider " + s.value.ToString(CultureInfo.InvariantCulture) + " of " + s.maxValue.ToString(CultureInfo.InvariantCulture); break;
+                case Slider s:  text += ", Slider " + Write(s.value) + " of " + Write(s.maxValue); break;
+                case AudioSource a: text += ", AudioSource playing " + a.isPlaying + " mute " + a.mute + ", listener paused " + AudioListener.pause; break;
+                case VehicleController v: text += ", VehicleController steer " + Write(v.steerInput) + " throttle " + Write(v.throttleInput) + " brake " + Write(v.brakeInput) + " handbrake " + Write(v.handbrakeInput); break;
+                case NavMeshAgent n: text += ", NavMeshAgent speed " + Write(n.speed) + " destination " + n.destination; break;
+                case DOTweenAnimation d when d.LastPlay != "": text += ", tween " + d.LastPlay; break;
+                case Rigidbody r: text += ", Rigidbody kinematic " + r.isKinematic + " gravity " + r.useGravity; break;
+                case Renderer r when r.sharedMaterial != null: text += ", material " + r.sharedMaterial.name + " colour " + r.sharedMaterial.color; break;
+                case ManagerOnTruck: text += string.Concat(GUI.drawn.Select(d => ", drawn " + d.texture.name + " angle " + Write(d.angle))); break;
             }
         }
         return text;

@@ -183,6 +183,7 @@ public static class Scenes
         truck.steeringWheelMaximumsteerAngle = 450;
         truck.steeringWheelResetPosspeed = 300;
         truck.m_colliders = new Collider[] { hull, body };
+        v.layer = body.gameObject.layer = 8; // the vehicles' layer
         truck.m_colLayers = new int[2];
 
         TrailerManager trailer = v.AddComponent<TrailerManager>();

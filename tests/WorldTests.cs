@@ -194,9 +194,10 @@ public class WorldTests
     public void ToolsShowClosestPointShareMaterialReportVisibilityAndDriveAnimators()
     {
         Enter();
-        Run("send ClosestPoint OnDrawGizmos", "send SharedMatCar OnValidate", "send VisibleCar OnBecameVisible", "send VisibleCar OnBecameInvisible");
+        Run("send ClosestPoint OnDrawGizmos");
         Assert.True(Logged("(1.0, 0.5, 0.0)"));
         Assert.Contains(Gizmos.drawn, d => d.StartsWith("WireSphere (1.0, 0.5, 0.0)"));
+        Run("send SharedMatCar OnValidate", "send VisibleCar OnBecameVisible", "send VisibleCar OnBecameInvisible");
         Assert.Equal("AIShared", Get<MeshRenderer>("SharedMatCar").sharedMaterial.name);
         Assert.True(Logged("Visible1") && Logged("InVisible1"));
         Assert.Equal(Get<Animator>("IkCharacter"), Private(Get<AnimatorIkCall>("IkCharacter"), "animator"));

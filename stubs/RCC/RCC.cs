@@ -56,7 +56,8 @@ public class RCCTruckTrailer : MonoBehaviour
 
 public class RCCCarController : MonoBehaviour
 {
-    public float speed;
+    // A property, so the start can set it (click VehicleN set_speed 12.3): no physics runs here.
+    public float speed { get; set; }
     public bool steeringWheelControl;
     public bool changingGear;
     public bool reversing;
