@@ -106,15 +106,15 @@ public partial class GameTimer : MonoBehaviour
         }
 
         //Convet to UI TEXT
-        if (minutes < 10 && seconds > 9)
+        if (minutes < 10 && seconds >= 9.5f)
         {
             timerText = "0" + minutes.ToString() + " : " + seconds.ToString("f0");
         }
-        else if (minutes > 9 && seconds < 10)
+        else if (minutes > 9 && seconds < 9.5f)
         {
             timerText = minutes.ToString() + " : 0" + seconds.ToString("f0");
         }
-        else if (minutes < 10 && seconds < 10)
+        else if (minutes < 10 && seconds < 9.5f)
         {
             timerText = "0" + minutes.ToString() + " : 0" + seconds.ToString("f0");
         }

@@ -227,7 +227,6 @@ public partial class ManagerOnTruck : MonoBehaviour
     {
         Follow.SetActive(true);
         FollowDrop.SetActive(false);
-        PassangerNum.Clear();
         // PassangerObj and SpawnPoint need at least PassangerCount entries, or the spawn loop goes
         // out of range.
         PassangerNum.Capacity = PassangerCount;
@@ -241,9 +240,9 @@ public partial class ManagerOnTruck : MonoBehaviour
                 for (PassCount = 0; PassCount < PassangerNum.Count; PassCount++)
                 {
                     temp = PassangerNum[PassCount];
-                    PassangerNum.RemoveAt(PassCount);
                     Destroy(temp);
                 }
+                PassangerNum.Clear();
             }
             for (PassCount = 0; PassCount < PassangerCount; PassCount++)
             {

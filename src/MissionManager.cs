@@ -552,10 +552,10 @@ public partial class MissionManager : MonoBehaviour
                 UIManager.Instance.SetPanel("GamePanel");
                 Invoke("FreezeBus", 0.5f);
             }
-            // The checkpoint uses SpawnPoint[LevelNum] even in free mode, while the player is
-            // placed at SpawnPoint[0].
-            LastPosition.gameObject.transform.position = SpawnPoint[LevelNum].transform.position;
-            LastPosition.gameObject.transform.rotation = SpawnPoint[LevelNum].transform.rotation;
+            // The checkpoint is where the player starts again: the level's spawn, or SpawnPoint[0]
+            // in free mode.
+            LastPosition.gameObject.transform.position = PlayerIns.transform.position;
+            LastPosition.gameObject.transform.rotation = PlayerIns.transform.rotation;
 
             RCCCamManager1.Instance.cameraChangeCount = 0;
             RCCCamManager1.Instance.ChangeCamera();
@@ -627,11 +627,11 @@ public partial class MissionManager : MonoBehaviour
             UIManager.Instance.LevelText.text = "FREE MODE";
         }
 
-        else if (LevelNum <= 9 && LevelNum >= 0)
+        else if (LevelNum < 9 && LevelNum >= 0)
         {
             UIManager.Instance.LevelText.text = "LEVEL " + "0" + TempInt;
         }
-        else if (LevelNum > 9)
+        else if (LevelNum >= 9)
         {
             UIManager.Instance.LevelText.text = "LEVEL " + TempInt;
         }
@@ -760,15 +760,13 @@ public partial class MissionManager : MonoBehaviour
     }
 
     /// <summary>
-    /// LevelNum is decremented before the check, so pressing at level 1 or below still changes
-    /// LevelNum without loading. Level 0 can never be reached this way.
+    /// Level 0 is the lowest level loaded; pressing there changes nothing.
     /// </summary>
     public void PrevLevel()
     {
-        LevelNum--;
-
         if (LevelNum >= 1)
         {
+            LevelNum--;
             SelectLevel(LevelNum);
         }
     }
@@ -1347,14 +1345,13 @@ public partial class MissionManager : MonoBehaviour
     }
 
     /// <summary>
-    /// This doubles the reward already granted and adds the doubled amount, so the player ends with
-    /// three times the base in total; for example, 100 earned becomes 300. The button is disabled
-    /// to stop a second press.
+    /// This grants the reward a second time, so the player ends with twice the base in total; for
+    /// example, 100 earned becomes 200. The button is disabled to stop a second press.
     /// </summary>
     public void DoubleReward()
     {
-        TotalCash = TotalCash * 2;
         GameCurrency += TotalCash;
+        TotalCash = TotalCash * 2;
         UIManager.Instance.TotalCash.text += " X 2";
         UpdateCurrency();
         UIManager.Instance.IAPButtonsObject[16].GetComponent<Button>().interactable = false;
@@ -1450,10 +1447,11 @@ public partial class MissionManager : MonoBehaviour
     /// <summary>
     /// Tiers are the first 35%, up to 70% and up to 100% of the mission time. For a 200 s mission:
     /// at most 70 s, at most 140 s, at most 200 s. Slower runs, or a time of 0, get 0. Vehicle
-    /// index 6 matches no branch and keeps the previous TimeBonus.
+    /// index 6 matches no branch and gets 0.
     /// </summary>
     public void TimeBonusM()
     {
+        TimeBonus = 0;
         curTime = GMissionLevels[LevelType].MissionIndex[LevelNum].Timers;
 
         percentTime1 = (curTime * 35) / 100; // 1ts 35% of current mission time

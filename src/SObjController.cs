@@ -94,7 +94,7 @@ public partial class SObjController : MonoBehaviour
                 GetComponent<SinglePlayer>().ClipNum = target.GetComponent<TriggerNext>().ClipTrigg;
                 transform.rotation = target.rotation;
             }
-            else
+            else if (dis > disArea)
             {
                 GetComponent<SinglePlayer>().ClipNum = 2;
             }
@@ -111,7 +111,7 @@ public partial class SObjController : MonoBehaviour
     {
         if (other.name == "Follow" || other.GetComponent<TriggerNext>())
         {
-            if (other.GetComponent<TriggerNext>().Next != null || other.GetComponent<TriggerNext>().Next)
+            if (other.GetComponent<TriggerNext>() && other.GetComponent<TriggerNext>().Next)
             {
                 target = other.GetComponent<TriggerNext>().Next.transform;
             }

@@ -52,7 +52,7 @@ public partial class TargetFrameRate : MonoBehaviour
 		while(true) 
 		{
 			//-----------------------------
-			float fps = accum / frames;
+			float fps = frames > 0 ? accum / frames : 0;
 			FrameText.text = fps.ToString ("f" + Mathf.Clamp (nbDecimal, 0, 10));
 
 			// At 30 fps or above the text is green, above 10 red, and 10 or below yellow.
@@ -72,7 +72,7 @@ public partial class TargetFrameRate : MonoBehaviour
 	void Update()
 	{
 		// Scales by timeScale, so a paused game (timeScale 0) averages to 0 fps.
-		accum += Time.timeScale / Time.deltaTime;
+		accum += Time.timeScale / Time.unscaledDeltaTime;
 		frames++;
 	}
 }

@@ -304,10 +304,10 @@ public partial class UIManager : MonoBehaviour
 			int lvl = MissionManager.instance.LevelNum + 1;
 			if (PlayerPrefs.GetInt ("FreeModeOn") == 1)
 				LevelText.text = "FREE MODE";
-			else if (MissionManager.instance.LevelNum <= 9 && MissionManager.instance.LevelNum >= 0)
+			else if (MissionManager.instance.LevelNum < 9 && MissionManager.instance.LevelNum >= 0)
 				LevelText.text = "LEVEL 0" + lvl.ToString ();
 
-			else if (MissionManager.instance.LevelNum > 9)
+			else if (MissionManager.instance.LevelNum >= 9)
 				LevelText.text = "LEVEL " + lvl.ToString ();
 			
 			SetPanel(4);
@@ -396,9 +396,9 @@ public partial class UIManager : MonoBehaviour
 		{
 		case "Info":
 			if(!PanelList[8].activeInHierarchy)
-			DoPlayAnime (MoreOption);
+			DoPlayAnime (GameInfo);
 			else
-			DoBackAnime (MoreOption);
+			DoBackAnime (GameInfo);
 			break;
 		case "GameOption":
 			if(!PanelList[9].activeInHierarchy)
@@ -605,16 +605,11 @@ public partial class UIManager : MonoBehaviour
 	public void SetVehicleBar(float power,float torque,float grip,float suspension)
 	{
 		PowerBar.fillAmount = power;			TorqueBar.fillAmount = torque;				GripBar.fillAmount = grip;		SuspensionBar.fillAmount = suspension;
-		PowerBarText.text = (power).ToString() + "%";			
-		TorqueBarText.text = (torque).ToString () + "%";				
-		GripBarText.text = (grip).ToString () + "%";
-		SuspensionBarText.text = (suspension).ToString () + "%";
-		// Drops the first two characters of each label, such as a leading "0."; with power 0.75
-		// the text "0.75%" becomes "75%". A label with fewer than two characters would throw.
-		PowerBarText.text = PowerBarText.text.Substring (2);			
-		TorqueBarText.text = TorqueBarText.text.Substring (2);				
-		GripBarText.text = GripBarText.text.Substring (2);		
-		SuspensionBarText.text = SuspensionBarText.text.Substring (2);
+		// Each label shows its value as a whole percentage: power 0.75 gives "75%".
+		PowerBarText.text = (power * 100).ToString ("0") + "%";			
+		TorqueBarText.text = (torque * 100).ToString ("0") + "%";				
+		GripBarText.text = (grip * 100).ToString ("0") + "%";
+		SuspensionBarText.text = (suspension * 100).ToString ("0") + "%";
 	}
 	//---------------------------------------------------------------------------------
 	public void LevelPanelNext()

@@ -64,6 +64,8 @@ public class MenuTests
         Assert.Equal("20000", Text("VehiclePriceText"));
         Assert.True(Self("IAPButton1") && !Self("IAPButton0"));
         Assert.False(Interactable("NextGPage"));
+        Run("click UIManager SetVehicleBar 0.5 1 0.55 0.69");
+        Assert.Equal(new[] { "50%", "100%" }, new[] { Text("PowerBarText"), Text("TorqueBarText") });
         Assert.Empty(Host.Errors);
     }
 

@@ -65,7 +65,7 @@ public class PlayTests
         PlayerPrefs.SetInt("2xReward", 1);
         Run(MM + "NextLevel", "frames 70", Drop);
         Assert.Equal("1125 X 2", Text("TotalCash"));
-        Assert.Equal(6000, PlayerPrefs.GetFloat("Currency"));
+        Assert.Equal(4875, PlayerPrefs.GetFloat("Currency"));
         Assert.Equal(1, PlayerPrefs.GetInt("Level2"));
         Assert.Empty(Host.Errors);
     }
@@ -135,7 +135,7 @@ public class PlayTests
         Assert.Equal(Pos("SpawnPoint1"), Pos("Vehicle0"));
         Run(Drop, MM + "DoubleReward");
         float total = float.Parse(Text("TotalCash").Replace(" X 2", ""));
-        Assert.Equal(2000 + 3 * total, PlayerPrefs.GetFloat("Currency"), 2);
+        Assert.Equal(2000 + 2 * total, PlayerPrefs.GetFloat("Currency"), 2);
         Assert.False(Get<Button>("IAPButtonsObject16").interactable);
         Assert.Empty(Host.Errors);
     }
@@ -144,11 +144,12 @@ public class PlayTests
     public void P6PauseRetryLevelsAndRestart()
     {
         Start();
-        Play(0);
+        Play(1);
         Run(MM + "PrevLevel", "frames 70");
-        Assert.Equal(-1, M.LevelNum);
-        Assert.True(Active("Panel5") && Active("Level0"));
-        for (int level = 0; level < 3; level++)
+        Assert.True(Text("LevelText") == "LEVEL 01" && Active("Level0") && !Active("Level1"));
+        Run(MM + "PrevLevel", "frames 70");
+        Assert.True(M.LevelNum == 0 && Active("Panel5") && Active("Level0"));
+        for (int level = 0; level < 2; level++)
         {
             Run(MM + "NextLevel", "frames 70");
         }
@@ -175,6 +176,8 @@ public class PlayTests
         Run(Pick);
         Assert.True(Active("Panel15") && !Active("StopPassanger0") && V("PassangerView"));
         Assert.Equal(Pos("Vehicle0Stop3"), Pos("Passenger(Clone)#4"));
+        Run(Pick);
+        Assert.Equal(4, Host.SceneObjects().Count(g => g.name == "Passenger(Clone)"));
         Run(MM + "PassangerBoardOn", "frames 30");
         Assert.True(Active("Panel17") && Truck().DoorOn);
         Assert.Equal(5, Pos("Passenger(Clone)#1").x, 3);
@@ -202,6 +205,9 @@ public class PlayTests
         Assert.False(Truck().DoorOn);
         Run(MM + "NextLevel", "frames 70", "send StopPassanger1 OnTriggerEnter Vehicle0Body");
         Assert.True(Active("Panel15") && M.MissionActive && !Active("StopPassanger1"));
+        new GameObject("Follow").AddComponent<BoxCollider>();
+        Run("send Passenger(Clone)#1 OnTriggerEnter Follow");
+        Assert.Equal("Follow", Find("Passenger(Clone)#1").transform.parent.name);
         Assert.Empty(Host.Errors);
     }
 

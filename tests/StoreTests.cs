@@ -141,11 +141,11 @@ public class StoreTests
         float coins = PlayerPrefs.GetFloat("Currency");
         float total = float.Parse(Text("TotalCash"));
         Ad(ShowResult.Finished, "click UnityAdsExample buttonIndexShow 4");
-        Assert.Equal(coins + 2 * total, PlayerPrefs.GetFloat("Currency"));
+        Assert.Equal(coins + total, PlayerPrefs.GetFloat("Currency"));
         Assert.EndsWith(" X 2", Text("TotalCash"));
         Assert.False(Get<Button>("IAPButtonsObject16").interactable);
         Ad(ShowResult.Finished, "click MissionManager freeCoinWatch true");
-        Assert.Equal(coins + 2 * total + 500, PlayerPrefs.GetFloat("Currency"));
+        Assert.Equal(coins + total + 500, PlayerPrefs.GetFloat("Currency"));
         Assert.Empty(Host.Errors);
     }
 
