@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-// The play-scene jobs P1 to P11, reached from the level select as a player does.
+// The play-scene jobs, reached from the level select as a player does.
 public class PlayTests
 {
     static MissionManager M => MissionManager.instance;
@@ -27,7 +27,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void P1LevelStartPlacesVehicleMarkersTrailerAndTimer()
+    public void LevelStartPlacesVehicleMarkersTrailerAndTimer()
     {
         Start();
         Play(0);
@@ -48,7 +48,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void P2PickupAndDropCompleteWithRewardsAndUnlock()
+    public void PickupAndDropCompleteWithRewardsAndUnlock()
     {
         Start();
         Play(0);
@@ -71,7 +71,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void P3SpeedClockAndCountdown()
+    public void SpeedClockAndCountdown()
     {
         Start();
         Play(1);
@@ -90,7 +90,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void P4CollisionsCostHealthZeroFailsHitsStop()
+    public void CollisionsCostHealthZeroFailsHitsStop()
     {
         Start();
         Play(1);
@@ -116,7 +116,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void P5ContinueAndDoubleReward()
+    public void ContinueAndDoubleReward()
     {
         Start();
         Play(1);
@@ -141,7 +141,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void P6PauseRetryLevelsAndRestart()
+    public void PauseRetryLevelsAndRestart()
     {
         Start();
         Play(1);
@@ -168,7 +168,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void P7BusPassengersBoardAndCompleteAtTheStop()
+    public void BusPassengersBoardAndCompleteAtTheStop()
     {
         Start(false);
         Play(0);
@@ -212,7 +212,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void P8TrailerSetToggleAndRestore()
+    public void TrailerSetToggleAndRestore()
     {
         Start();
         Run(MM + "FreeMode", "frames 120");
@@ -233,7 +233,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void P9GearHornAndDoor()
+    public void GearHornAndDoor()
     {
         Start();
         Play(1);
@@ -251,7 +251,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void P10WheelTurnsRecentresAndIsDrawnWithSteer()
+    public void WheelTurnsRecentresAndIsDrawnWithSteer()
     {
         Start();
         Play(1);
@@ -268,7 +268,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void P11RaycastsRestoreOwnLayers()
+    public void RaycastsRestoreOwnLayers()
     {
         Start();
         Play(1);

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-// Ads and store (A1 to A4): no ad is ready and every purchase is declined unless a test's own
+// Ads and store: no ad is ready and every purchase is declined unless a test's own
 // call loads an ad or approves the next payment.
 public class StoreTests
 {

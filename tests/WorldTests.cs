@@ -9,7 +9,7 @@ using UnityEngine.AI;
 using Xunit;
 using static Game;
 
-// W1 to W10: the AI traffic, zones, doors, waypoints and tools of the play scene.
+// The AI traffic, zones, doors, waypoints and tools of the play scene.
 public class WorldTests
 {
     // AICar0's proportional steer toward Waypoint2, 10 m right and 100 m ahead of it.
