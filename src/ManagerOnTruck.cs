@@ -260,7 +260,7 @@ public partial class ManagerOnTruck : MonoBehaviour
     }
     public void BoardPassangerOn()
     {
-        foreach (SObjController obj in FindObjectsOfType(typeof(SObjController)) as SObjController[])
+        foreach (SObjController obj in FindObjectsOfType<SObjController>())
         {
             obj.FollowOnDrop = false;
             obj.GetComponent<SinglePlayer>().ClipNum = 2;
@@ -278,7 +278,7 @@ public partial class ManagerOnTruck : MonoBehaviour
     }
     public void DropPassangerOn()
     {
-        foreach (SObjController obj in FindObjectsOfType(typeof(SObjController)) as SObjController[])
+        foreach (SObjController obj in FindObjectsOfType<SObjController>())
         {
             obj.StartPassage();
         }
@@ -287,7 +287,7 @@ public partial class ManagerOnTruck : MonoBehaviour
     }
     public void ResetCall()
     {
-        foreach (SObjController obj in FindObjectsOfType(typeof(SObjController)) as SObjController[])
+        foreach (SObjController obj in FindObjectsOfType<SObjController>())
         {
             // Each passenger is detached from its parent first, so destroying it does not depend
             // on the vehicle hierarchy.

@@ -13,7 +13,7 @@ public partial class PlaneCreater : MonoBehaviour {
 
 	void CreateMapPlane()
 	{
-		plane = (GameObject)Instantiate(MapPlane);
+		plane = Instantiate(MapPlane);
 		plane.transform.localPosition = Vector3.zero;
 		// Gives a scale of (0.1, 1, 0.1); the Y factor has no visible effect on a flat plane.
 		plane.transform.localScale = new Vector3 (1.0f,10.0f,1.0f)/10.0f;

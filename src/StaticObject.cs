@@ -17,7 +17,7 @@ public partial class StaticObject : MonoBehaviour
     public void MakeStatic()
     {
         // A new copy of StaticPref is made every time MakeStatic is called.
-        PrefRef = Instantiate(StaticPref) as GameObject;
+        PrefRef = Instantiate(StaticPref);
 
         if(PrefRef.gameObject.isStatic == true)
         {

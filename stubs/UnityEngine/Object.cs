@@ -39,17 +39,6 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t) => Host.Destroy(obj, t);
         public static T FindObjectOfType<T>() where T : Object => (T)Host.FindObjects(typeof(T)).FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => Host.FindObjects(typeof(T)).Cast<T>().ToArray();
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            List<Object> found = Host.FindObjects(type);
-            Array result = Array.CreateInstance(type, found.Count);
-            for (int i = 0; i < found.Count; i++)
-            {
-                result.SetValue(found[i], i);
-            }
-            return (Object[])result;
-        }
     }
 
     public sealed class GameObject : Object
