@@ -53,7 +53,6 @@ public partial class ManagerOnTruck : MonoBehaviour
     private bool HealthCollideActive;
     private System.Collections.Generic.List<GameObject> PassangerNum = new System.Collections.Generic.List<GameObject>();
     private int PassCount;
-    private GameObject temp;
     private float _steeringWheelGuiScale;
     private bool steeringWheelIsTouching;
     private Rect steeringWheelTextureRect;
@@ -239,15 +238,13 @@ public partial class ManagerOnTruck : MonoBehaviour
             {
                 for (PassCount = 0; PassCount < PassangerNum.Count; PassCount++)
                 {
-                    temp = PassangerNum[PassCount];
-                    Destroy(temp);
+                    Destroy(PassangerNum[PassCount]);
                 }
                 PassangerNum.Clear();
             }
             for (PassCount = 0; PassCount < PassangerCount; PassCount++)
             {
-                temp = Instantiate(PassangerObj[PassCount], SpawnPoint[PassCount].transform.position, SpawnPoint[PassCount].transform.rotation);
-                PassangerNum.Add(temp);
+                PassangerNum.Add(Instantiate(PassangerObj[PassCount], SpawnPoint[PassCount].transform.position, SpawnPoint[PassCount].transform.rotation));
             }
         }
         PassangerView.SetActive(true);
@@ -299,8 +296,7 @@ public partial class ManagerOnTruck : MonoBehaviour
         {
             for (PassCount = 0; PassCount < PassangerNum.Count; PassCount++)
             {
-                temp = PassangerNum[PassCount];
-                Destroy(temp);
+                Destroy(PassangerNum[PassCount]);
             }
             PassangerNum.Clear();
         }

@@ -85,7 +85,6 @@ public partial class MissionManager : MonoBehaviour
     private AsyncOperation asyncOperation;
     private float speed;
     private float speedText;
-    private string VSpeed;
     private float TotalCash;
     private float HealthBonus;
     private float TimeBonus;
@@ -1062,8 +1061,7 @@ public partial class MissionManager : MonoBehaviour
         speedText = Mathf.Abs(speedText);
         // The speed is shown as its absolute value with one decimal, right-aligned to width 5; for
         // example, -12.34 becomes " 12.3".
-        VSpeed = string.Format("{0,5:0.0}", speedText);
-        return VSpeed;
+        return string.Format("{0,5:0.0}", speedText);
     }
 
     public void Restart()
