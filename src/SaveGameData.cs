@@ -11,19 +11,19 @@ public partial class SaveGameData : MonoBehaviour
     {
         // The second argument true opens the file for appending, so each call adds one more line
         // of FileName and keeps what was written before.
-        StreamWriter _sw1 = new StreamWriter(filePath, true);
+        StreamWriter _writer = new StreamWriter(filePath, true);
 
-        _sw1.WriteLine(FileName);
+        _writer.WriteLine(FileName);
        
-        _sw1.Close();
+        _writer.Close();
     }
     public void LoadFile()
     {
-        StreamReader _sr1 = new StreamReader(filePath);
+        StreamReader _reader = new StreamReader(filePath);
 
-        Debug.Log(_sr1.ReadToEnd());
+        Debug.Log(_reader.ReadToEnd());
 
-        _sr1.Close();
+        _reader.Close();
 
     }
     public void SavaFileTwo()

@@ -390,9 +390,9 @@ public partial class UIManager : MonoBehaviour
 		}
 	}
 
-	public void MorePenel(string num)
+	public void MorePenel(string PanelName)
 	{
-		switch (num)
+		switch (PanelName)
 		{
 		case "Info":
 			if(!PanelList[8].activeInHierarchy)
@@ -489,8 +489,8 @@ public partial class UIManager : MonoBehaviour
             SetToggleUI(Option, false);
     }
 
-	void SetToggleUI(ToggleOption play,bool BoolOn)	{ 		if (BoolOn) 		{ play.First.SetActive (true); play.Second.SetActive (false); }
-		else 		{play.First.SetActive (false); play.Second.SetActive (true);}	}
+	void SetToggleUI(ToggleOption Option,bool BoolOn)	{ 		if (BoolOn) 		{ Option.First.SetActive (true); Option.Second.SetActive (false); }
+		else 		{Option.First.SetActive (false); Option.Second.SetActive (true);}	}
 	//------------------------------------------------------------------------------
 	public void DoReset()
 	{

@@ -17,8 +17,8 @@ public partial class UnityAdsExample  : MonoBehaviour {
 			if(Advertisement.IsReady("rewardedVideo"))
 			{
 				AdAvailable =true;
-				ShowOptions shoeOptions = new ShowOptions{ resultCallback = HandleShowResult };
-				Advertisement.Show ("rewardedVideo",shoeOptions);
+				ShowOptions showOptions = new ShowOptions{ resultCallback = HandleShowResult };
+				Advertisement.Show ("rewardedVideo",showOptions);
 			}else{
 				AdAvailable=false;
 				UIManager.Instance.NoAdPromptActive (true);
