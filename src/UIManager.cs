@@ -174,7 +174,7 @@ public partial class UIManager : MonoBehaviour
 		// Applies the saved control scheme first; a missing "Controls" key reads as 0, so a fresh
 		// install starts on steering-wheel controls.
 		SetControls (PlayerPrefs.GetInt ("Controls"));
-		if (ActiveScene == 0)
+		if (ActiveScene == Scene.Menu)
 		{
 			CheckVersion();
 
